@@ -1,6 +1,7 @@
 using NET.Common.Events;
 using NET.Models;
 using System;
+using System.Threading.Tasks;
 
 namespace NET.Common.Interfaces
 {
@@ -19,5 +20,7 @@ namespace NET.Common.Interfaces
         void OnProgressChangedEvent(ProgressChangedEventArgs e);
         void OnRuntimeTraceEvent(RuntimeTraceEventArgs e);
         void OnRuntimeStatusEvent(RuntimeStatusEventArgs e);
+
+        Task StartAsync();
     }
 }

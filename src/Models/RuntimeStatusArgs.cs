@@ -1,0 +1,7 @@
+namespace NET.Models
+{
+    public class RuntimeStatusArgs
+    {
+        public ExecutorEvent ExecutorEvent { get; set; }
+    }
+}
