@@ -1,4 +1,3 @@
-using NET.Common.Interfaces;
 using NET.Providers;
 using NET.Services;
 using NET.ViewModels;
@@ -22,11 +21,11 @@ public class LoginWindowViewModelTests
         _viewModel = new LoginWindowViewModel(_apiService, _dialogService, new ConfigProvider());
     }
 
-    private async Task<string?> SentAuthorization(IAPIService apiService)
+    private async Task<string?> SentAuthorization()
     {
         using RecordingServer server = new RecordingServer();
         Task<(HttpListenerRequest Request, string Body)> received = server.AnswerAsync(200, "{}");
-        await apiService.GetAsync<object>(server.Uri);
+        await _apiService.GetAsync<object>(server.Uri);
         return (await received).Request.Headers["Authorization"];
     }
 
@@ -45,13 +44,13 @@ public class LoginWindowViewModelTests
 
         Assert.True(_viewModel.IsLoggedIn);
         Assert.Empty(_dialogService.Messages);
-        Assert.Matches("^Bearer .+", await SentAuthorization(_apiService));
+        Assert.Matches("^Bearer .+", await SentAuthorization());
 
         _viewModel.LogoutCommand.Execute(null);
 
         Assert.True(loggedOut);
         Assert.False(_viewModel.IsLoggedIn);
-        Assert.Null(await SentAuthorization(_apiService));
+        Assert.Null(await SentAuthorization());
     }
 
     [Fact]
