@@ -46,9 +46,12 @@ public class LoginWindowViewModelTests
         Assert.Empty(_dialogService.Messages);
         Assert.Matches("^Bearer .+", await SentAuthorization());
 
+        bool usernameCleared = false;
+        _viewModel.PropertyChanged += (sender, e) => usernameCleared |= e.PropertyName == nameof(_viewModel.Username);
         _viewModel.LogoutCommand.Execute(null);
 
         Assert.True(loggedOut);
+        Assert.True(usernameCleared);
         Assert.False(_viewModel.IsLoggedIn);
         Assert.Null(await SentAuthorization());
     }

@@ -85,7 +85,7 @@ public class LoginWindowViewModel : BaseViewModel
     private void UserLogoutCommandHandler()
     {
         _APIService.SetAccessToken(string.Empty);
-        _username = string.Empty;
+        Username = string.Empty;
         IsLoggedIn = false;
         UserLogoutEvent?.Invoke(this, EventArgs.Empty);
     }
