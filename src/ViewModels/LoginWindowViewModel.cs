@@ -97,7 +97,7 @@ public class LoginWindowViewModel : BaseViewModel
         if (!string.IsNullOrEmpty(Username) && !string.IsNullOrEmpty(Password))
         {
             // From here on the method may resume off the UI thread.
-            TokenResponse? tokenResponse = await this.GetAccessTokenAsync().ConfigureAwait(false);
+            TokenResponse? tokenResponse = await GetAccessTokenAsync().ConfigureAwait(false);
             // Null means no usable token; any error was already shown, and login state stays
             // unchanged.
             if (tokenResponse is not null)
